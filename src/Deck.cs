@@ -42,8 +42,7 @@ public class Deck : MonoBehaviour {
 		{
 			for (int i = 0; i < CardDeck.Length; i++)
 			{
-				var obj = Instantiate(CardDeck[i]);
-				m_CardDeck[i] = (obj as GameObject);
+				m_CardDeck[i] = Instantiate(CardDeck[i]) as GameObject;
 				m_CardDeck[i].name = "Card " + i;
 			}
 
