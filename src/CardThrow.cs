@@ -79,9 +79,7 @@ public class CardThrow {
 			yield return new WaitForEndOfFrame();
 		}
 
-		// Index is taken from _ARow's length, so this relies on every column holding the same
-		// count (seven).
-		while (_BRow[_ARow.Length - 1].transform.position != m_BRowCenter.position)
+		while (_BRow[_BRow.Length - 1].transform.position != m_BRowCenter.position)
 		{
 			for (int i = 0; i < _BRow.Length; i++)
 			{
